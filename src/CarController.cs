@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarController : MonoBehaviour {
+	public static int destinationcount;
+}
