@@ -33,7 +33,6 @@ static class Program
 		GameObject camera2 = Make("Camera 2");
 		camera2.tag = "maincamera2";
 		CameraController cameraController = camera2.AddComponent<CameraController>();
-		cameraController.tar = Make("Behind Hero").transform;
 		cameraController.tar2 = Make("Mission View").transform;
 		cameraController.tar2.position = new Vector3(0f, 12f, -20f);
 

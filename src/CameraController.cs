@@ -16,13 +16,39 @@ public class CameraController : MonoBehaviour {
 		}
 	}
 
-	void SetTar () { target = tar; }
-	void SetTar2 () { target = tar2; }
-	void SetTar3 () { target = tar3; }
-	void SetTar5 () { target = tar5; }
-	void SetTar6 () { target = tar6; }
-	void SetTar8 () { target = tar8; }
-	void Dead () { target = tarDead; }
-	void f_herostart () { target = tarHeroStart; }
-	void f_herofly () { target = tarHeroFly; }
+	void SetTar () {
+		target = tar;
+	}
+
+	void SetTar2 () {
+		target = tar2;
+	}
+
+	void SetTar3 () {
+		target = tar3;
+	}
+
+	void SetTar5 () {
+		target = tar5;
+	}
+
+	void SetTar6 () {
+		target = tar6;
+	}
+
+	void SetTar8 () {
+		target = tar8;
+	}
+
+	void Dead () {
+		target = tarDead;
+	}
+
+	void f_herostart () {
+		target = tarHeroStart;
+	}
+
+	void f_herofly () {
+		target = tarHeroFly;
+	}
 }
