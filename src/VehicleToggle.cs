@@ -54,8 +54,7 @@ GameObject hittedCar;
 
 		if (other.gameObject.tag == "traffic") 
 		{
-			// Only one hit car is held. A new hit replaces it, and any coroutine still waiting
-			// acts on whichever car the field holds when it resumes.
+			// The coroutine keeps the car hit now, so a later hit does not take it over.
 			hittedCar = other.gameObject;
 			StartCoroutine("stopFor10sec");
 		}
@@ -88,9 +87,10 @@ GameObject hittedCar;
 	/// </summary>
 	IEnumerator stopFor10sec()
 	{
+		GameObject car = hittedCar;
 		yield return new WaitForSeconds(0.001f);
-		hittedCar.gameObject.GetComponent<CharterScript>().enabled = false;
+		car.gameObject.GetComponent<CharterScript>().enabled = false;
 		yield return new WaitForSeconds(10.001f);
-		hittedCar.gameObject.GetComponent<CharterScript>().enabled = true;
+		car.gameObject.GetComponent<CharterScript>().enabled = true;
 	}
 }

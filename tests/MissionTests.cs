@@ -133,10 +133,15 @@ public class MissionTests : Host
 
 		CharterScript traffic = Box("Taxi", "traffic").gameObject.AddComponent<CharterScript>();
 		vehicle.gameObject.SendMessage("OnTriggerEnter", traffic.GetComponent<BoxCollider>());
-		Frames(41);
-		Assert.False(traffic.enabled);
 		Engine.Frame(0.25f);
-		Assert.True(traffic.enabled);
+		CharterScript bus = Box("Bus", "traffic").gameObject.AddComponent<CharterScript>();
+		vehicle.gameObject.SendMessage("OnTriggerEnter", bus.GetComponent<BoxCollider>());
+		Frames(40);
+		Assert.False(traffic.enabled || bus.enabled);
+		Engine.Frame(0.25f);
+		Assert.True(traffic.enabled && !bus.enabled);
+		Engine.Frame(0.25f);
+		Assert.True(bus.enabled);
 
 		BoxCollider target = Box("Target", "TargetLocation");
 		vehicle.gameObject.SendMessage("OnTriggerEnter", target);
