@@ -269,7 +269,7 @@ public class lvlStart : MonoBehaviour {
 		map.transform.GetChild(0).GetChild(0).GetComponent<Image>().enabled = false;
 		map.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<Image>().enabled = false;
 		map.transform.GetChild(0).GetChild(1).GetComponent<Image>().enabled = false;
-		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation)as GameObject;
+		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation);
 		// The blast instance is removed after 0.5 s of scaled time, before the dialog freezes the
 		// game.
 		Destroy (houseblast,0.5f);

@@ -46,7 +46,6 @@ public class lvlStartlvl2 : MonoBehaviour {
 	static bool cameramove = false;
 	void Update () {
 		float step = speed * Time.deltaTime;
-		float step1 = speed * Time.deltaTime;
 		
 		if (cameramove == true) {
 			if (particles == false) {

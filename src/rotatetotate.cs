@@ -19,9 +19,8 @@ public class rotatetotate : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		float speedup = rotateSpeed * Time.deltaTime;
 		// A positive z angle turns counter-clockwise. At 200 degrees per second, one turn takes
 		// 1.8 seconds.
-		rectComponent.Rotate(0f, 0f, speedup);
+		rectComponent.Rotate(0f, 0f, rotateSpeed * Time.deltaTime);
 	}
 }
