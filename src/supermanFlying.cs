@@ -45,8 +45,8 @@ public class supermanFlying : MonoBehaviour {
 	}
 	public void flybtnFun() {
 		transform.GetComponent<Animation>().CrossFade("flying");
-		// The 10-unit lift is needed to clear the ground; without it the next Update would land
-		// the hero again.
+		// Lifts the hero 10 units. Update keeps the flying controls only at height 715 or above;
+		// below it, the next frame shows the fly button again.
 		transform.position = new Vector3 (transform.position.x, transform.position.y+10, transform.position.z);
 		joystick2.SetActive (true);
 		flybtn.SetActive (false);
